@@ -1,0 +1,10 @@
+using UnityEngine;
+using Assets.SCRIPT;
+
+/// <summary>
+/// This class has no fields or logic, so attaching it adds no behaviour.
+/// </summary>
+public class RespawnController : MonoBehaviour
+{
+
+}

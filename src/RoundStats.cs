@@ -1,0 +1,19 @@
+using UnityEngine;
+using Assets.STORE;
+
+/// <summary>
+/// Both Unity callbacks are empty, so this component does nothing at runtime.
+/// </summary>
+public class RoundStats : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+    {
+        
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	}
+}
