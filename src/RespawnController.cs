@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.SCRIPT;
 
 /// <summary>
 /// This class has no fields or logic, so attaching it adds no behaviour.

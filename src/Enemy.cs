@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Enemy : MonoBehaviour
+{
+    public float Speed;
+    public float attackRange;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Spawner : MonoBehaviour
+{
+    public int enemyCount;
+}
