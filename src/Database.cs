@@ -30,19 +30,34 @@ public class Database : MonoBehaviour {
 	private string BuildJsonBody(ScoreRecord record) {
 		StringBuilder builder = new StringBuilder();
 
-		// Nick and gameName are written between quotes without escaping, so a quote or backslash
-		// in either yields a body the service cannot parse.
+		// Nick and gameName are escaped as JSON strings, so any name makes a body the service
+		// can parse.
 		builder.Append("{\"Nick\":\"");
-		builder.Append(record.Nick);
+		builder.Append(EscapeJson(record.Nick));
 		builder.Append("\",\"Score\":");
 		builder.Append(record.Score);
 		builder.Append(",\"GameName\":\"");
-		builder.Append(gameName);
+		builder.Append(EscapeJson(gameName));
 		builder.Append("\"}");
 
 		string result = builder.ToString();
 
 		return result;
+	}
+
+	private static string EscapeJson(string value) {
+		StringBuilder builder = new StringBuilder();
+
+		foreach (char c in value) {
+			if (c == '"' || c == '\\')
+				builder.Append('\\').Append(c);
+			else if (c < ' ')
+				builder.AppendFormat("\\u{0:x4}", (int) c);
+			else
+				builder.Append(c);
+		}
+
+		return builder.ToString();
 	}
 
 	private WWW BuildWWWRequest(string jsonInput) {
