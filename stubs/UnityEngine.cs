@@ -123,14 +123,9 @@ namespace UnityEngine
                     continue;
                 received = true;
                 ParameterInfo[] parameters = method.GetParameters();
-                if (parameters.Length == 0)
-                {
-                    PlayerLoop.Call(behaviour, method);
-                    continue;
-                }
-                Type type = parameters[0].ParameterType;
+                Type type = parameters.Length == 0 ? null : parameters[0].ParameterType;
                 object argument = value;
-                if (value is string text && type != typeof(string))
+                if (type != null && value is string text && type != typeof(string))
                 {
                     GameObject named = Find(text);
                     argument = typeof(Component).IsAssignableFrom(type)
