@@ -7,8 +7,21 @@ public class JSONObject
 {
     readonly JsonElement element;
 
-    public JSONObject(string json) : this(JsonDocument.Parse(json).RootElement)
+    public JSONObject(string json) : this(Parse(json))
     {
+    }
+
+    // Text that is no JSON, such as the empty text of a failed request, is an object of no fields.
+    static JsonElement Parse(string json)
+    {
+        try
+        {
+            return JsonDocument.Parse(json).RootElement;
+        }
+        catch (JsonException)
+        {
+            return default;
+        }
     }
 
     JSONObject(JsonElement element)

@@ -18,9 +18,9 @@ namespace UnityEngine
             set { localPosition = parent == null ? value : value - parent.position; }
         }
 
-        public void Translate(Vector3 translation)
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
-            position += rotation * translation;
+            position += relativeTo == Space.World ? translation : rotation * translation;
         }
 
         public void Rotate(Vector3 eulerAngles)
@@ -42,6 +42,12 @@ namespace UnityEngine
         {
             rotation = Quaternion.LookRotation(worldPosition - position);
         }
+    }
+
+    public enum Space
+    {
+        World,
+        Self
     }
 
     public class RectTransform : Transform

@@ -188,10 +188,26 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
-            PlayerLoop.Step(new PlayerLoop.Routine { owner = this, body = routine });
+            var coroutine = new PlayerLoop.Routine { owner = this, body = routine };
+            PlayerLoop.Step(coroutine);
+            return coroutine;
         }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            PlayerLoop.Stop(coroutine => coroutine == routine);
+        }
+
+        public void StopAllCoroutines()
+        {
+            PlayerLoop.Stop(coroutine => coroutine.owner == this);
+        }
+    }
+
+    public class Coroutine
+    {
     }
 
     public class WaitForSeconds
@@ -214,12 +230,13 @@ namespace UnityEngine
         static int frame;
         static readonly List<Routine> routines = new List<Routine>();
 
-        internal class Routine
+        internal class Routine : Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
             public int frame;
             public float wake;
+            public bool stopped;
         }
 
         /// <summary>
@@ -254,6 +271,12 @@ namespace UnityEngine
             GameObject.scene.ForEach(go => go.Destroy());
             GameObject.scene.Clear();
             routines.Clear();
+        }
+
+        internal static void Stop(Predicate<Routine> match)
+        {
+            routines.FindAll(match).ForEach(routine => routine.stopped = true);
+            routines.RemoveAll(match);
         }
 
         static void Each(string methodName)
@@ -299,7 +322,7 @@ namespace UnityEngine
         internal static void Step(Routine routine)
         {
             routines.Remove(routine);
-            if (routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy)
+            if (routine.stopped || routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy)
                 return;
             try
             {
