@@ -113,12 +113,6 @@ namespace UnityEngine
             get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault(); }
         }
 
-        // Nothing renders here, so the main camera counts as the current one.
-        public static Camera current
-        {
-            get { return main; }
-        }
-
         // A plain mapping: a hundred pixels a unit, the screen's centre on the camera.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
