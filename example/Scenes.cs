@@ -205,6 +205,7 @@ public static class Scenes
         {
             GameObject enemy = Place("Enemy" + i, new Vector3(2 * i, 1, 0)).gameObject;
             enemy.tag = "Enemy";
+            enemy.transform.rotation = Quaternion.Euler(0, 90 * (i - 1), 0);
             Enemy behaviour = enemy.AddComponent<Enemy>();
             behaviour.Speed = 1;
             behaviour.attackRange = 1.5f;

@@ -71,7 +71,7 @@ public class TurnAround : MonoBehaviour
 
         foreach (GameObject go in gameObjectArray)
         {
-            go.transform.Translate(transformDistanceVector);
+            go.transform.Translate(transformDistanceVector, Space.World);
 
             if (go.GetComponent<Enemy>() != null)
             {

@@ -41,6 +41,7 @@ public class GameTests : SceneTest
         Assert.Equal(30, PlayerPrefs.GetInt("BestDistance"));
         Assert.Equal(10f, player.position.z);
         Assert.Equal(-30f, Object("Enemy1").transform.position.z, 3);
+        Assert.Equal(new Vector3(4, 1, -30), Object("Enemy2").transform.position);
         Assert.Equal(1.15f, Find<Enemy>("Enemy2").Speed, 3);
         Assert.Equal(1.7f, Find<Enemy>("Enemy3").attackRange, 3);
         Run("frames 35");
