@@ -108,9 +108,8 @@ public class Database : MonoBehaviour {
 
 		List<ScoreRecord> scoreList = BuildScoreList (scoreInfo);
 
-		// FindIndex returns -1 when CurrentRecord did not come back in the list, and a null
-		// CurrentRecord throws here before any listener is told.
-		int currentRecordIndex = scoreList.FindIndex(x => x.Id == scoreInfo.CurrentRecord.Id);
+		// The index is -1 when CurrentRecord is null or did not come back in the list.
+		int currentRecordIndex = scoreInfo.CurrentRecord == null ? -1 : scoreList.FindIndex(x => x.Id == scoreInfo.CurrentRecord.Id);
 
 		// The null check keeps the call from throwing when no listener has subscribed.
 		if (OnScoreSaved != null) {

@@ -2,6 +2,8 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Cloud.Analytics;
 using UnityEngine.UI;
@@ -30,15 +32,20 @@ public class ScoresTests : SceneTest
         Assert.Equal("STORE", Application.requestedLevel);
     }
 
-    [Fact]
-    public void SavedScoresComeBackRankedWithThePlayersRowMarked()
+    static string FreeAddress()
     {
         var port = new TcpListener(IPAddress.Loopback, 0);
         port.Start();
         string address = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
         port.Stop();
-        HttpListener server = ScoreServer.Start(address);
         Environment.SetEnvironmentVariable("SCORE_SERVER_URL", address + "scores");
+        return address;
+    }
+
+    [Fact]
+    public void SavedScoresComeBackRankedWithThePlayersRowMarked()
+    {
+        HttpListener server = ScoreServer.Start(FreeAddress());
         try
         {
             Load("Scores", ("RoundPoints", 40));
@@ -54,6 +61,33 @@ public class ScoresTests : SceneTest
             Assert.Equal("2. Ann \"Q\" \\o/  40", Find<Text>("Row2").text);
             Assert.Equal(White, Find<Text>("Row2").color);
             Assert.Equal("", Find<Text>("Row3").text);
+        }
+        finally
+        {
+            server.Stop();
+            Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null);
+        }
+    }
+
+    [Fact]
+    public void AnAnswerWithoutThePlayersRecordStillShowsTheRanks()
+    {
+        var server = new HttpListener();
+        server.Prefixes.Add(FreeAddress());
+        server.Start();
+        Task.Run(() =>
+        {
+            HttpListenerContext context = server.GetContext();
+            byte[] body = Encoding.UTF8.GetBytes("{\"FirstRecord\":{\"Id\":1,\"Nick\":\"Bo\",\"Score\":50,\"Ranking\":1,\"Date\":\"2026-01-02\"},\"CurrentRecord\":null}");
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        });
+        try
+        {
+            Load("Scores", ("RoundPoints", 40));
+            Run("Scores ShowInputForSavingScore", "Scores SaveScore", "frames 200");
+            Assert.Equal("1. Bo  50", Find<Text>("Row1").text);
+            Assert.Equal(White, Find<Text>("Row1").color);
         }
         finally
         {
