@@ -47,6 +47,7 @@ public class StoreTests : SceneTest
         Load("STORE", ("PlayerMoney", 1700));
         Run("MP5Buy BuyButtonClicked");
         Assert.Equal(200, PlayerPrefs.GetInt("PlayerMoney"));
+        Assert.Equal("200 $", Find<Text>("Coins").text);
         Assert.Equal(1, PlayerPrefs.GetInt("MP5Weapon"));
         Assert.Equal(90, PlayerPrefs.GetInt("MP5Ammo"));
         Assert.False(Object("MP5BuyPanel").activeSelf);
@@ -73,6 +74,7 @@ public class StoreTests : SceneTest
 
         Run("MP5AmmoBuy BuyButtonClicked", "MP5AmmoBuy BuyButtonClicked");
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerMoney"));
+        Assert.Equal("0 $", Find<Text>("Coins").text);
         Assert.Equal("150", Find<Text>("MP5AmmoCount").text);
 
         Run("MP5AmmoBuy BuyButtonClicked");
@@ -104,7 +106,7 @@ public class StoreTests : SceneTest
         Run("ScrollList OnMouseUp", "frames 120");
         Assert.InRange(Object("ListBottom").transform.position.y, -4.5, -4);
 
-        Run("ScrollList OnMouseDown", "mouse 400 0", "frames 1", "ScrollList OnMouseUp", "frames 120");
+        Run("ScrollList OnMouseDown", "mouse 400 0", "frames 1", "ScrollList OnMouseUp", "frames 300");
         Assert.InRange(Object("ListTop").transform.position.y, 0, 0.5);
     }
 

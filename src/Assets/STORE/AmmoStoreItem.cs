@@ -46,7 +46,7 @@ namespace Assets.STORE
             if (Inventory.Money >= _itemCost)
             {
                 Inventory.PurchuseAmmo(WeaponType, _itemCost, AmmoInClip); 
-                Store.StoreWindowController.Coins.text = Inventory.Money.ToString();
+                Store.StoreWindowController.Coins.text = Inventory.Money.ToString() + " $";
                 RefreshView();
 
                 this.audio.Play();

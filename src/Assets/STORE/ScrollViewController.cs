@@ -63,14 +63,17 @@ namespace Assets.STORE
             {
                 
                 // After release, a list pulled past the top or bottom edge is nudged back; this
-                // check runs every frame while it is still out of bounds.
+                // check runs every frame while it is still out of bounds, and restarts the one
+                // align coroutine.
                 if (WindowsTop.position.y > ListTop.position.y)
                 {
+                    StopAllCoroutines();
                     StartCoroutine(AlignTopList());
                 }
 
                 else if (WindowsBottom.position.y < ListBottom.position.y)
                 {
+                    StopAllCoroutines();
                     StartCoroutine(AlignBottomList());
                 }
             }

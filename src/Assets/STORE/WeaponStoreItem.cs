@@ -56,7 +56,7 @@ namespace Assets.STORE
                 Inventory.PurchuseAmmo(WeaponType, 0, (3 * bulletsPerClip));
                 BuyButton.transform.parent.gameObject.SetActive(false);
                 PurchuasedText.enabled = true;
-                Store.StoreWindowController.Coins.text = Inventory.Money.ToString();
+                Store.StoreWindowController.Coins.text = Inventory.Money.ToString() + " $";
 
                 this.audio.Play();
             }
