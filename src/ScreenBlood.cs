@@ -20,6 +20,7 @@ public class ScreenBlood : MonoBehaviour
     public float radiusX = 100f;
     public float radiusY = 50f;
     public float scaleValue = 0.3f;
+    Coroutine[] fades;
    
 
 	// Use this for initialization
@@ -29,6 +30,7 @@ public class ScreenBlood : MonoBehaviour
         // scale.
         startBloodPosition = bloodImages[0].transform.position;
         startBloodScale = bloodImages[0].transform.localScale;
+        fades = new Coroutine[bloodImages.Length];
 	}
 	
     public void CreateRandomBlood()
@@ -48,7 +50,10 @@ public class ScreenBlood : MonoBehaviour
         float scale = Random.Range(-scaleValue, scaleValue);
         bloodImages[index].transform.localScale = startBloodScale + new Vector3(scale,scale,0);
 
-        StartCoroutine(FadeAway(index));
+        // A reused image drops its earlier fade, so the new splash gets its full hold.
+        if (fades[index] != null)
+            StopCoroutine(fades[index]);
+        fades[index] = StartCoroutine(FadeAway(index));
         index ++;
         if (index == bloodImages.Length)
             index = 0;
