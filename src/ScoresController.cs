@@ -95,7 +95,7 @@ public class ScoresController : MonoBehaviour
         // temp counts the round amount down while temp1 counts the shown balance up, in the same
         // steps.
         int temp = roundMoney;
-        int temp1 = playerMoney;
+        int temp1 = playerMoney - roundMoney;
         audio.clip = a1;
         while (temp > 0)
         {
@@ -105,7 +105,6 @@ public class ScoresController : MonoBehaviour
             audio.Play();
             yield return wait003sec;
         }
-        playerMoney += roundMoney;
         YourMoney.text = playerMoney.ToString() + " $";
         PlayerPrefs.SetInt("PlayerMoney", playerMoney);
     }
