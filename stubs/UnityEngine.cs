@@ -273,10 +273,10 @@ namespace UnityEngine
             routines.Clear();
         }
 
+        // A stopped routine is dropped when it would next run.
         internal static void Stop(Predicate<Routine> match)
         {
             routines.FindAll(match).ForEach(routine => routine.stopped = true);
-            routines.RemoveAll(match);
         }
 
         static void Each(string methodName)

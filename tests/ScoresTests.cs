@@ -32,7 +32,7 @@ public class ScoresTests : SceneTest
         Assert.Equal("STORE", Application.requestedLevel);
     }
 
-    static string FreeAddress()
+    static string PointTheGameAtAFreeAddress()
     {
         var port = new TcpListener(IPAddress.Loopback, 0);
         port.Start();
@@ -45,7 +45,7 @@ public class ScoresTests : SceneTest
     [Fact]
     public void SavedScoresComeBackRankedWithThePlayersRowMarked()
     {
-        HttpListener server = ScoreServer.Start(FreeAddress());
+        HttpListener server = ScoreServer.Start(PointTheGameAtAFreeAddress());
         try
         {
             Load("Scores", ("RoundPoints", 40));
@@ -73,7 +73,7 @@ public class ScoresTests : SceneTest
     public void AnAnswerWithoutThePlayersRecordStillShowsTheRanks()
     {
         var server = new HttpListener();
-        server.Prefixes.Add(FreeAddress());
+        server.Prefixes.Add(PointTheGameAtAFreeAddress());
         server.Start();
         Task.Run(() =>
         {
