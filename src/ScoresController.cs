@@ -53,27 +53,27 @@ public class ScoresController : MonoBehaviour
         RoundMoney.text = roundMoney.ToString() + " $";
         playerMoney += roundMoney;
         PlayerPrefs.SetInt("PlayerMoney", playerMoney);
-        // tempCounter is the points counted per tick and is never below 10. 150 points gives
+        // pointsPerTick is the points counted per tick and is never below 10. 150 points gives
         // 150/30 = 5, which is raised to 10, so each tick adds 200 and 3000 takes 15 ticks.
-        tempCounter = roundPoints / 30;
-        if (tempCounter < 10)
-            tempCounter = 10;
+        pointsPerTick = roundPoints / 30;
+        if (pointsPerTick < 10)
+            pointsPerTick = 10;
         YourMoney.text = playerMoney.ToString() + " $";
 	}
 
-    int tempCounter;
+    int pointsPerTick;
 
     IEnumerator AddMoneyRound()
     {
         WaitForSeconds wait003sec = new WaitForSeconds(0.03f);
         audio.clip = a1;
-        int  temp = 0;
+        int  shownRoundMoney = 0;
         // The running total can overshoot roundMoney, so the line after the loop writes the exact
         // value.
-        while (temp < roundMoney)
+        while (shownRoundMoney < roundMoney)
         {
-            temp += (moneyPerPoint * tempCounter);
-            RoundMoney.text = temp.ToString() + " $";
+            shownRoundMoney += (moneyPerPoint * pointsPerTick);
+            RoundMoney.text = shownRoundMoney.ToString() + " $";
             audio.Play();
             yield return wait003sec;
         }
@@ -92,16 +92,16 @@ public class ScoresController : MonoBehaviour
     {
         WaitForSeconds wait003sec = new WaitForSeconds(0.03f);
 
-        // temp counts the round amount down while temp1 counts the shown balance up, in the same
-        // steps.
-        int temp = roundMoney;
-        int temp1 = playerMoney - roundMoney;
+        // roundMoneyLeft counts the round amount down while shownPlayerMoney counts the shown
+        // balance up, in the same steps.
+        int roundMoneyLeft = roundMoney;
+        int shownPlayerMoney = playerMoney - roundMoney;
         audio.clip = a1;
-        while (temp > 0)
+        while (roundMoneyLeft > 0)
         {
-            temp -= (moneyPerPoint * tempCounter);
-            temp1 += (moneyPerPoint * tempCounter);
-            YourMoney.text = temp1.ToString() + " $";
+            roundMoneyLeft -= (moneyPerPoint * pointsPerTick);
+            shownPlayerMoney += (moneyPerPoint * pointsPerTick);
+            YourMoney.text = shownPlayerMoney.ToString() + " $";
             audio.Play();
             yield return wait003sec;
         }
@@ -150,13 +150,13 @@ public class ScoresController : MonoBehaviour
         RoundStatsWindow.SetActive(false);
         InputWindow.SetActive(true);
         // The placeholder and input keep their scene text unless a name was saved before.
-        string temp = "name";
+        string savedName = "name";
         if (PlayerPrefs.HasKey("PlayerName"))
         {
-            temp = PlayerPrefs.GetString("PlayerName");
+            savedName = PlayerPrefs.GetString("PlayerName");
 
-            inputPlaceHolder.text = temp;
-            PlayerNameInput.text = temp;
+            inputPlaceHolder.text = savedName;
+            PlayerNameInput.text = savedName;
         }
     }
 
