@@ -35,9 +35,9 @@ public class ScreenBlood : MonoBehaviour
 	
     public void CreateRandomBlood()
     {
-        Color temp = bloodImages[index].color;
-        temp.a = 1;
-        bloodImages[index].color = temp;
+        Color color = bloodImages[index].color;
+        color.a = 1;
+        bloodImages[index].color = color;
         bloodImages[index].sprite = bloodSprites[Random.Range(0, bloodSprites.Length)];
         // Rotate is relative, so each splash adds to the previous spin instead of replacing it.
         bloodImages[index].rectTransform.Rotate(Vector3.forward, Random.Range(0, 360));
@@ -61,16 +61,16 @@ public class ScreenBlood : MonoBehaviour
 
     IEnumerator FadeAway(int index)
     {
-        WaitForSeconds wait05sec = new WaitForSeconds(0.05f);
+        WaitForSeconds wait005sec = new WaitForSeconds(0.05f);
         // The splash stays fully visible for 2 s, then loses 0.01 alpha every 0.05 s and takes
         // about 5 s to clear.
         yield return new WaitForSeconds(2);
         while (bloodImages[index].color.a >= 0)
         {
-            Color temp = bloodImages[index].color;
-            temp.a -= 0.01f;
-            bloodImages[index].color = temp;
-            yield return wait05sec;
+            Color color = bloodImages[index].color;
+            color.a -= 0.01f;
+            bloodImages[index].color = color;
+            yield return wait005sec;
         }
     }
 }
