@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class TurnAround : MonoBehaviour
 {
     public Image BlackScreen;
-    private Collider tempCollider;
+    private Collider playerCollider;
     public InputControl inputController;
     public Text speedText;
     public AudioSource music;
@@ -30,7 +30,7 @@ public class TurnAround : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            tempCollider = other;
+            playerCollider = other;
             StartCoroutine(ShowBlackScreen());   
         }            
     }
@@ -51,14 +51,14 @@ public class TurnAround : MonoBehaviour
         Game.GameController.UpdateDistance();
         // The offset is taken before the player moves, so enemies keep their position relative to
         // the player.
-        transformDistanceVector = tempCollider.GetComponent<FPSPlayer>().startingPosition - tempCollider.transform.position;
-        tempCollider.transform.position = tempCollider.GetComponent<FPSPlayer>().startingPosition;        
+        transformDistanceVector = playerCollider.GetComponent<FPSPlayer>().startingPosition - playerCollider.transform.position;
+        playerCollider.transform.position = playerCollider.GetComponent<FPSPlayer>().startingPosition;        
         MoveZombiesAlong();
 
         yield return new WaitForSeconds(0.5f);
-        Color c1 = speedText.color;
-        c1.a = 1f;
-        speedText.color = c1;
+        Color speedTextColor = speedText.color;
+        speedTextColor.a = 1f;
+        speedText.color = speedTextColor;
         StartCoroutine(HideSpeedText());                      
 
         StartCoroutine(HideBlackScreen());
