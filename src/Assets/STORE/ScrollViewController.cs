@@ -6,8 +6,8 @@ namespace Assets.STORE
     public class ScrollViewController : MonoBehaviour
     {
         public bool MouseDown = false;
-        float _startPosition;
-        float _startPosition2;
+        float _startMousePosition;
+        float _startListPosition;
         public float ReturnSpeed = 1;
         public Transform ListTop;
         public Transform ListBottom;
@@ -34,8 +34,8 @@ namespace Assets.STORE
         {
             // Both the mouse y and the list y are stored, so dragging moves the list by the same
             // world distance and keeps the grabbed point under the cursor.
-            _startPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
-            _startPosition2 = transform.position.y;
+            _startMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
+            _startListPosition = transform.position.y;
             MouseDown = true;
         }
 
@@ -56,7 +56,7 @@ namespace Assets.STORE
             if (MouseDown)
             {
                 var mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                var targetPosition = new Vector3(transform.position.x, _startPosition2 + (mousePosition.y - _startPosition), transform.position.z);
+                var targetPosition = new Vector3(transform.position.x, _startListPosition + (mousePosition.y - _startMousePosition), transform.position.z);
                 transform.position = targetPosition;
             }
             else
