@@ -40,9 +40,7 @@ public class Database : MonoBehaviour {
 		builder.Append(EscapeJson(gameName));
 		builder.Append("\"}");
 
-		string result = builder.ToString();
-
-		return result;
+		return builder.ToString();
 	}
 
 	private static string EscapeJson(string value) {
@@ -66,9 +64,7 @@ public class Database : MonoBehaviour {
 
 		byte[] bodyRaw = Encoding.UTF8.GetBytes (jsonInput);
 
-		WWW www = new WWW (ApiUrl, bodyRaw, headers);
-
-		return www;
+		return new WWW (ApiUrl, bodyRaw, headers);
 
 	}
 
@@ -91,9 +87,7 @@ public class Database : MonoBehaviour {
 
 		string jsonString = www.text;
 
-		JSONObject jo = new JSONObject (jsonString);
-
-		/* The jo is a string with this Json format (n = should be a number):
+		/* The jsonString has this Json format (n = should be a number):
 		{
 			"FirstRecord": jsonString or null,
 			"SecondRecord": jsonString or null,
